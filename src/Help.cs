@@ -1,0 +1,125 @@
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Media;
+
+
+namespace teldaFen
+{
+    class Help
+    {
+        Video video;
+        VideoPlayer player;
+        Texture2D videoTexture;
+
+        Texture2D m_objMenuBack;
+        Texture2D m_objLogoText;
+
+        GamePadState mPreviousPadState = GamePad.GetState(Splash.controllingPlayer);
+        KeyboardState mPreviousKeyState = Keyboard.GetState();
+
+        public static int Stop = 1;
+        bool ChangedMusic;
+        int ShowScreen;
+
+        public void Load(ContentManager contentManager, string strContentDirectory)
+        {
+            video = contentManager.Load<Video>(strContentDirectory + "\\Help\\tutorial2");
+            // Create a new backgorund texture and load it
+           m_objMenuBack = contentManager.Load<Texture2D>(strContentDirectory + "\\Menu\\menu-back");
+           m_objLogoText = contentManager.Load<Texture2D>(strContentDirectory + "\\Menu\\LogoText");
+           player = new VideoPlayer();  
+        }
+
+
+
+        public int Update(GameTime gameTime, SpriteBatch spriteBatch, KeyboardState keyState, MouseState mouseState)
+        {
+
+            GamePadState padState = GamePad.GetState(Splash.controllingPlayer);
+            KeyboardState KeyState = Keyboard.GetState();
+
+            if (!Guide.IsVisible)
+            {
+                if (!MainMenu.Sound)
+                {
+                    player.IsMuted = true;
+                }
+
+                if (MainMenu.Music)
+                {
+                    MediaPlayer.Stop();
+                    ChangedMusic = true;
+
+                }
+                if (ShowScreen < 6)
+                {
+
+
+
+                    if (padState.Buttons.A == ButtonState.Pressed && mPreviousPadState.Buttons.A == ButtonState.Released || (KeyState.IsKeyDown(Keys.A) && mPreviousKeyState.IsKeyUp(Keys.A)))
+                    {
+                        if (player.State == MediaState.Stopped)
+                        {
+                            player.Play(video);
+                        }
+
+                    }
+                }
+
+                if (Stop == 0)
+                {
+                    if (padState.Buttons.B == ButtonState.Pressed && mPreviousPadState.Buttons.B == ButtonState.Released || (KeyState.IsKeyDown(Keys.B) && mPreviousKeyState.IsKeyUp(Keys.B)))
+                    {
+                        player.Stop();
+                        if (ChangedMusic)
+                        {
+                            Play.BeginMusic = 0;
+                        }
+                        return -1;
+
+                    }
+
+                }
+            }
+
+            mPreviousPadState = padState;
+            mPreviousKeyState = KeyState;
+
+
+            Stop = 0;
+            return 0;
+        }
+
+        public void Draw(SpriteBatch spriteBatch, int w, int h)
+        {
+            // Draws the background first
+
+
+            spriteBatch.Draw(m_objMenuBack, new Rectangle(0, 0, w, h), Color.White);
+            spriteBatch.Draw(m_objLogoText, new Rectangle(720, 90, 316, 100), Color.White);
+            spriteBatch.Draw(Play.m_objButtonA, new Rectangle(650, 215, Play.m_objButtonB.Width, Play.m_objButtonB.Height), Color.White);
+            spriteBatch.DrawString(Play.m_objPlayScreen, "Start Video Tutorial", new Vector2(735, 232), Color.Black);
+            spriteBatch.DrawString(Play.m_objPlayScreen, "Go Back", new Vector2(735, 332), Color.Black);
+            spriteBatch.Draw(Play.m_objButtonB, new Rectangle(650, 315, Play.m_objButtonB.Width, Play.m_objButtonB.Height), Color.White);
+            if (player.State != MediaState.Stopped)
+            {
+                videoTexture = player.GetTexture();
+            }
+
+            if (videoTexture != null && player.State != MediaState.Stopped)
+            {
+
+                spriteBatch.Draw(videoTexture, new Rectangle(0, 0, 1280, 720), Color.White);
+            }
+            spriteBatch.DrawString(Play.m_objPlayScreen, "Tutorial", new Vector2(136, 637), Color.White);
+            spriteBatch.DrawString(Play.m_objPlayScreen, "Tutorial", new Vector2(540, 80), Color.Black);
+
+        }
+
+    }
+
+}
