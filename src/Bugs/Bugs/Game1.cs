@@ -67,6 +67,8 @@ namespace Bugs
         public Game1()
         {
             graphics = new GraphicsDeviceManager(this);
+            graphics.PreferredBackBufferWidth = 1280;
+            graphics.PreferredBackBufferHeight = 720;
             Content.RootDirectory = "Content";
 
             contentManager = new ContentManager(Services);
