@@ -791,7 +791,7 @@ namespace Bugs
                     if (MainMenu.Sound == true)
                     {
                         int Randomize = rand.Next(0, 2);
-                        iOver[Randomize].Volume = SoundVolume + .1f;
+                        iOver[Randomize].Volume = MathHelper.Min(SoundVolume + .1f, 1);
                         iOver[Randomize].Play();
                     }
                     DiscardCounter = 0;
