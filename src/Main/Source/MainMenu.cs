@@ -650,8 +650,8 @@ namespace Bugs
 
         public void Purchase(GamePadState mPadState)
         {
-            if (mPadState.Buttons.X == ButtonState.Pressed && mPreviousPadState.Buttons.X == ButtonState.Released
-             && QuitMenuOn == 0)
+            if ((mPadState.Buttons.X == ButtonState.Pressed && mPreviousPadState.Buttons.X == ButtonState.Released
+             || Keyboard.GetState().IsKeyDown(Keys.X) && mPreviousKeyState.IsKeyUp(Keys.X)) && QuitMenuOn == 0)
             {
                 if (Guide.IsTrialMode && Splash.gamer != null && Splash.gamer.Privileges.AllowPurchaseContent)
                 {
