@@ -109,12 +109,10 @@ namespace Bugs.Tests
                 Assert.Equal(5, rig.Phase);
                 object farewell = rig.Screen("m_objAdSplash");
                 Stopwatch clock = Stopwatch.StartNew();
-                while (Rig.Get<int>(farewell, "SplashFrame") == 1 && clock.ElapsedMilliseconds < 10000)
-                    rig.Frame();
+                rig.FrameWhile(() => Rig.Get<int>(farewell, "SplashFrame") == 1);
                 Assert.False(bExited);
                 Assert.True(clock.ElapsedMilliseconds > 3000);
-                while (!bExited && clock.ElapsedMilliseconds < 15000)
-                    rig.Frame();
+                rig.FrameWhile(() => !bExited);
                 Assert.True(bExited);
                 Assert.True(clock.ElapsedMilliseconds > 7000);
             }

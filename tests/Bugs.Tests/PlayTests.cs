@@ -179,6 +179,8 @@ namespace Bugs.Tests
                         Assert.False(Placed(x, y));
                 Assert.True(Placed(5, 3) && Placed(3, 5) && Placed(1, 2));
                 Assert.True(Play.BigSmokeOn);
+                rig.FrameWhile(() => Play.BigSmokeOn);
+                Assert.False(Play.BigSmokeOn);
             }
         }
 
@@ -191,17 +193,18 @@ namespace Bugs.Tests
                 Rig.Put(2, 2, 0, 0);
                 Rig.Put(5, 5, 0, 0);
                 rig.Place(2, 2, 21, 2);
-                while (Play.Bonus1Trigger == 1)
-                    rig.Frame();
+                rig.FrameWhile(() => Play.Bonus1Trigger == 1);
                 rig.Frame();
                 for (int i = 0; i < 8; i++)
                     Assert.False(Placed(2, i) || Placed(i, 2));
                 Assert.True(Placed(5, 5));
                 Assert.Equal(500, Play.CurrentScore);
+                Assert.True(Play.TBombOn);
+                rig.FrameWhile(() => Play.TBombOn);
+                Assert.False(Play.TBombOn);
                 rig.Place(6, 6, 21, 3);
                 Assert.True(Play.ZapOn);
-                while (Play.Bonus2Trigger == 1)
-                    rig.Frame();
+                rig.FrameWhile(() => Play.Bonus2Trigger == 1);
                 for (int i = 0; i < 8; i++)
                     Assert.True(Play.BoardData[6, i, 2] == 1 && Play.BoardData[i, 6, 2] == 1);
                 Assert.False(Placed(6, 6));

@@ -64,6 +64,14 @@ namespace Bugs.Tests
                 Game.RunOneFrame();
         }
 
+        //runs frames while the condition holds, for ten seconds at the most
+        public void FrameWhile(Func<bool> condition)
+        {
+            System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+            while (condition() && clock.ElapsedMilliseconds < 10000)
+                Frame();
+        }
+
         public void Hold(params Keys[] keys)
         {
             m_objKeys.AddRange(keys);
