@@ -79,6 +79,7 @@ namespace teldaFen
                 }
                 
             }
+            mPreviousKeyState = Keyboard.GetState();
             if (GoToMenu == 0)
             {
                 if (!played)

@@ -77,6 +77,7 @@ namespace Bugs
                     break;
                 }
             }
+            mPreviousKeyState = Keyboard.GetState();
 
             if (GoToMenu == 0)
             {
