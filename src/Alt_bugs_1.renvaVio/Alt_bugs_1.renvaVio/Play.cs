@@ -466,7 +466,7 @@ namespace Bugs
                 {
                     CurrentScore += 25;
                     DisplayScore = 25;
-                    Game1.nAllTimeScore += 50;
+                    Game1.nAllTimeScore += 25;
                 }
             }
             else if ((nRow == 0 && nCol == 0) || (nRow == 0 && nCol == BoardHeight - 1) || (nRow == BoardWidth - 1 && nCol == 0) || (nRow == BoardWidth - 1 && nCol == BoardHeight - 1))
@@ -481,7 +481,7 @@ namespace Bugs
                 {
                     CurrentScore += 25;
                     DisplayScore = 25;
-                    Game1.nAllTimeScore += 50;
+                    Game1.nAllTimeScore += 25;
                 }
                 else if (CheckScore == 2)
                 {
