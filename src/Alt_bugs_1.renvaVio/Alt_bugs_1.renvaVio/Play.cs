@@ -1176,7 +1176,7 @@ namespace Bugs
             {
                 if (BoardData[nRow, nCol, 0] != 99)
                 {
-                    if ((ShapeColor[0] != 21 && ShapeColor[0] != 2) || (ShapeColor[0] != 21 && ShapeColor[0] != 3))
+                    if (MainMenu.Sound == true && ((ShapeColor[0] != 21 && ShapeColor[0] != 2) || (ShapeColor[0] != 21 && ShapeColor[0] != 3)))
                     {
                         if (mCurrentKeyState.IsKeyDown(Keys.Enter) && mPreviousKeyState.IsKeyUp(Keys.Enter) || mPadState.Buttons.A == ButtonState.Pressed && mPreviousPadState.Buttons.A == ButtonState.Released)
                         {
