@@ -62,46 +62,46 @@ namespace Bugs
                         {
                             Game1.strName = streamReader.ReadLine();
 
-                            string password = streamReader.ReadLine();
+                            string strValue = streamReader.ReadLine();
                             Game1.nHighScore = 0;
                             try
                             {
-                                Game1.nHighScore = Convert.ToInt32(password);
+                                Game1.nHighScore = Convert.ToInt32(strValue);
                             }
                             catch { }
-                            password = streamReader.ReadLine();
+                            strValue = streamReader.ReadLine();
                             Game1.nAllTimeScore = 0;
                             try
                             {
-                                Game1.nAllTimeScore = Convert.ToInt32(password);
+                                Game1.nAllTimeScore = Convert.ToInt32(strValue);
                             }
                             catch { }
-                            password = streamReader.ReadLine();
+                            strValue = streamReader.ReadLine();
                             Game1.nTotals = 0;
                             try
                             {
-                                Game1.nTotals = Convert.ToInt32(password);
+                                Game1.nTotals = Convert.ToInt32(strValue);
                             }
                             catch { }
-                            password = streamReader.ReadLine();
+                            strValue = streamReader.ReadLine();
                             Game1.nBombs = 0;
                             try
                             {
-                                Game1.nBombs = Convert.ToInt32(password);
+                                Game1.nBombs = Convert.ToInt32(strValue);
                             }
                             catch { }
-                            password = streamReader.ReadLine();
+                            strValue = streamReader.ReadLine();
                             Game1.nGames = 0;
                             try
                             {
-                                Game1.nGames = Convert.ToInt32(password);
+                                Game1.nGames = Convert.ToInt32(strValue);
                             }
                             catch { }
-                            password = streamReader.ReadLine();
+                            strValue = streamReader.ReadLine();
                             Game1.nContinue = 0;
                             try
                             {
-                                Game1.nContinue = Convert.ToInt32(password);
+                                Game1.nContinue = Convert.ToInt32(strValue);
                             }
                             catch { }
 
@@ -110,20 +110,20 @@ namespace Bugs
 
                             for (int i = 0; i < Game1.nTrophy.Length; i++)
                             {
-                                password = streamReader.ReadLine();
+                                strValue = streamReader.ReadLine();
                                 Game1.nTrophy[i] = 0;
                                 try
                                 {
-                                    Game1.nTrophy[i] = Convert.ToInt32(password);
+                                    Game1.nTrophy[i] = Convert.ToInt32(strValue);
                                 }
                                 catch { }
                             }
 
-                            password = streamReader.ReadLine();
+                            strValue = streamReader.ReadLine();
                             Game1.nPics = 0;
                             try
                             {
-                                Game1.nPics = Convert.ToInt32(password);
+                                Game1.nPics = Convert.ToInt32(strValue);
                             }
                             catch { }                            
                         }
