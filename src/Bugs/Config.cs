@@ -15,15 +15,12 @@ namespace Bugs
         public static void WriteValues(String strName, int nHighScore, int nAllTimeScore, int nTotals, int nBombs, int nGames, int nContinue, int[] nTrophy, int nPics)
         {
 
-            FileAction save = null;
-
             if (Splash.gamer != null && Game1.saveDevice.IsReady)
             {
-                IAsyncSaveDevice device = Game1.saveDevice;
-
-                if (save == null)
-                {
-                    save = delegate(System.IO.Stream stream)
+                Game1.saveDevice.SaveAsync(
+                    "BugsStorage",
+                    "SaveGame.sav",
+                    delegate(System.IO.Stream stream)
                     {
                         using (StreamWriter streamWriter = new StreamWriter(stream))
                         {
@@ -40,10 +37,8 @@ namespace Bugs
                             }
                             streamWriter.WriteLine(Convert.ToString(nPics));                            
                         }
-                    };
-                }
-
-                device.SaveAsync("BugsStorage", "SaveGame.sav", save);
+                    }
+                );
             }
         }
 

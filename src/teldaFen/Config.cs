@@ -16,9 +16,6 @@ namespace teldaFen
         public static void WriteValues(string strName, int nHighScore, int nAllTimeScore, int nTotals, int nBombs, int nGames, int nContinue, int[] nTrophy, int nPics)
         {
 
-            FileAction handler = null;
-
-
             if (Splash.gamer != null && Game1.saveDevice.IsReady)
             {
                 Game1.saveDevice.SaveAsync(
@@ -30,7 +27,7 @@ namespace teldaFen
                 "SaveGame.sav", // Name of the file to save.
 
 
-                handler ?? (handler = delegate(Stream stream)
+                delegate(Stream stream)
                 {
                     using (StreamWriter writer = new StreamWriter(stream))
                     {
@@ -54,7 +51,7 @@ namespace teldaFen
 
                     }
                 }
-                ));
+                );
 
 
             }
