@@ -470,7 +470,7 @@ namespace Bugs
             GamePadState mPadState = GamePad.GetState(Splash.controllingPlayer);
             Splash.gamer = Gamer.SignedInGamers[Splash.controllingPlayer];
 
-            if (Splash.gamer as SignedInGamer != null)
+            if (Splash.gamer != null)
             {
                 Splash.PlayerName = Splash.gamer.Gamertag;
             }

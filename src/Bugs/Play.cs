@@ -684,7 +684,7 @@ namespace Bugs
         public void ShowMusicOn(SpriteBatch spriteBatch)
         {
             
-            spriteBatch.Draw(m_objButtonY, new Rectangle((int)(770), (int)(285), 60, 60), Color.White);
+            spriteBatch.Draw(m_objButtonY, new Rectangle(770, 285, 60, 60), Color.White);
             spriteBatch.DrawString(m_objAccentFont, "Music On", new Vector2(830, 287), Color.White);
 
         }
@@ -701,7 +701,7 @@ namespace Bugs
         }
         public void ShowSoundOn(SpriteBatch spriteBatch)
         {
-            spriteBatch.Draw(m_objButtonX, new Rectangle((int)(770), (int)(385), 60, 60), Color.White);
+            spriteBatch.Draw(m_objButtonX, new Rectangle(770, 385, 60, 60), Color.White);
             spriteBatch.DrawString(m_objAccentFont, "Effects On", new Vector2(830, 387), Color.White);
         }
         public void PlayMusic(KeyboardState mCurrentKeyState, GamePadState mPadState)

@@ -150,8 +150,8 @@ namespace teldaFen
             m_objHelp.Load(contentManager, "Content");
             m_objAnim.Load(contentManager, "Content");            
 
-            m_nScreenWidth = (int)1280;
-            m_nScreenHeight = (int)720;            
+            m_nScreenWidth = 1280;
+            m_nScreenHeight = 720;            
         }
 
         /// <summary>
