@@ -11,7 +11,7 @@ namespace Bugs
     {
         //Hold help images
         Video video;
-        VideoPlayer player2;
+        VideoPlayer player;
 
         Texture2D videoTexture;
 
@@ -30,7 +30,7 @@ namespace Bugs
             m_objMenuBack = contentManager.Load<Texture2D>(strContentDirectory + "\\backpic");
             m_objLogoText = contentManager.Load<Texture2D>(strContentDirectory + "\\Menu\\LogoText");
 
-            player2 = new VideoPlayer();
+            player = new VideoPlayer();
         }
 
         private GamePadState mPreviousPadState = GamePad.GetState(Splash.controllingPlayer);
@@ -44,7 +44,7 @@ namespace Bugs
             {
                 if (!MainMenu.Sound)
                 {
-                    player2.IsMuted = true;
+                    player.IsMuted = true;
                 }
 
                 if (MainMenu.Music)
@@ -55,13 +55,13 @@ namespace Bugs
 
                 if ((PadState.Buttons.A == ButtonState.Pressed && mPreviousPadState.Buttons.A == ButtonState.Released && ShowScreen < 6) || (key.IsKeyDown(Keys.A) && mPreviousKeyState.IsKeyUp(Keys.A) && ShowScreen < 6))
                 {
-                    if (player2.State == MediaState.Stopped)
-                        player2.Play(video);
+                    if (player.State == MediaState.Stopped)
+                        player.Play(video);
                 }
 
                 if ((PadState.Buttons.B == ButtonState.Pressed && mPreviousPadState.Buttons.B == ButtonState.Released && Stop == 0) || (key.IsKeyDown(Keys.B) && mPreviousKeyState.IsKeyUp(Keys.B) && Stop == 0))
                 {
-                    player2.Stop();
+                    player.Stop();
                     if (ChangedMusic)
                     {
                         Play.BeginMusic = 0;
@@ -93,10 +93,10 @@ namespace Bugs
             spriteBatch.Draw(Play.m_objButtonB, new Rectangle
                 (650, 315, Play.m_objButtonB.Width, Play.m_objButtonB.Height), Color.White);
 
-            if (player2.State != MediaState.Stopped)
-                videoTexture = player2.GetTexture();
+            if (player.State != MediaState.Stopped)
+                videoTexture = player.GetTexture();
 
-            if (videoTexture != null && player2.State != MediaState.Stopped)
+            if (videoTexture != null && player.State != MediaState.Stopped)
                 spriteBatch.Draw(videoTexture, new Rectangle(0, 0, 1280, 720), Color.White);
 
             spriteBatch.DrawString(Play.m_objPlayScreen, "Tutorial",

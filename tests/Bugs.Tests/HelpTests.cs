@@ -34,7 +34,7 @@ namespace Bugs.Tests
                 rig.Press(Keys.C, Keys.B);
                 Assert.Equal(4, rig.Phase);
                 object help = rig.Screen("m_objHelp");
-                dynamic player = Rig.Get<object>(help, "player2");
+                dynamic player = Rig.Get<object>(help, "player");
                 Assert.Equal(MediaState.Stopped, (MediaState)player.State);
                 rig.Press(Keys.A);
                 Assert.Equal(MediaState.Playing, (MediaState)player.State);
