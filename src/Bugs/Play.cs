@@ -153,10 +153,10 @@ namespace Bugs
             //Volume Menu variables and control
         int VolumeMenuOn = 0;
         float MusicVolume = .5f;
-        float Slider1;
-        float Slider2;
+        float MusicSlider;
+        float SoundSlider;
         int SongChoice = 0;
-        int SongChoice2;
+        int PreviousSongChoice;
         int VolumeChange = 0;
         int MusicVolumeChange = 0;
 
@@ -673,13 +673,13 @@ namespace Bugs
         {
             nMusic.X = 770;
             nMusic.Y = 235;
-            Slider1 = m_objVolumeBar.Width * MusicVolume - (m_objBug.Width / 2);
+            MusicSlider = m_objVolumeBar.Width * MusicVolume - (m_objBug.Width / 2);
             spriteBatch.DrawString(m_objAccentFont, "Music:", new Vector2(nMusic.X, nMusic.Y - 10), Color.Yellow);
             spriteBatch.DrawString(m_objAccentFont, m_MusicList[SongChoice], new Vector2(nMusic.X + 120, nMusic.Y - 10), Color.White);
             spriteBatch.Draw(m_objButtonY, new Rectangle((int)nMusic.X, (int)nMusic.Y + 80, 60, 60), Color.White);
             spriteBatch.DrawString(m_objAccentFont, "Music Volume", new Vector2(nMusic.X + 70, nMusic.Y + 85), Color.Yellow);
             spriteBatch.Draw(m_objVolumeBar, new Rectangle((int)nMusic.X, (int)nMusic.Y + 60, m_objVolumeBar.Width, m_objVolumeBar.Height), Color.White);
-            spriteBatch.Draw(m_objBug, new Rectangle((int)nMusic.X + (int)Slider1, (int)nMusic.Y + 60 - (m_objBug.Height / 2), m_objBug.Width, m_objBug.Height), Color.White);
+            spriteBatch.Draw(m_objBug, new Rectangle((int)nMusic.X + (int)MusicSlider, (int)nMusic.Y + 60 - (m_objBug.Height / 2), m_objBug.Width, m_objBug.Height), Color.White);
         }
         public void ShowMusicOn(SpriteBatch spriteBatch)
         {
@@ -692,11 +692,11 @@ namespace Bugs
         {
             nSound.X = 770;
             nSound.Y = 325;
-            Slider2 = m_objVolumeBar.Width * SoundVolume - (m_objBug.Width /2);
+            SoundSlider = m_objVolumeBar.Width * SoundVolume - (m_objBug.Width /2);
             spriteBatch.Draw(m_objButtonX, new Rectangle((int)nSound.X, (int)(nSound.Y + 80), 60, 60), Color.White);
             spriteBatch.DrawString(m_objAccentFont, "Effects Volume", new Vector2(nSound.X + 70, nSound.Y + 95), Color.Yellow);
             spriteBatch.Draw(m_objVolumeBar, new Rectangle((int)nSound.X, (int)nSound.Y + 60, m_objVolumeBar.Width, m_objVolumeBar.Height), Color.White);
-            spriteBatch.Draw(m_objBug, new Rectangle((int)nSound.X + (int)Slider2, (int)nSound.Y + 60 - (m_objBug.Height / 2), m_objBug.Width, m_objBug.Height), Color.White);
+            spriteBatch.Draw(m_objBug, new Rectangle((int)nSound.X + (int)SoundSlider, (int)nSound.Y + 60 - (m_objBug.Height / 2), m_objBug.Width, m_objBug.Height), Color.White);
 
         }
         public void ShowSoundOn(SpriteBatch spriteBatch)
@@ -723,7 +723,7 @@ namespace Bugs
 
                 MediaPlayer.Volume = MusicVolume;
 
-                if (SongChoice != SongChoice2 || BeginMusic == 0)
+                if (SongChoice != PreviousSongChoice || BeginMusic == 0)
                 {
                     MediaPlayer.Play(m_objMusicTracks[SongChoice]);
                     BeginMusic = 1;
@@ -958,7 +958,7 @@ namespace Bugs
            
             
         }
-        public void StatScreen2(KeyboardState mCurrentKeyState, GamePadState mPadState)
+        public void CheckStatScreen(KeyboardState mCurrentKeyState, GamePadState mPadState)
         {
 
             if (mCurrentKeyState.IsKeyDown(Keys.T) && mPreviousKeyState.IsKeyUp(Keys.T) && StatScreenOn == 0 || mPadState.Triggers.Right == 1 && StatScreenOn == 0 || GameOver==true)
@@ -2840,7 +2840,7 @@ namespace Bugs
             CheckFullRow();
             Clear();
             CheckForTrophies();
-            StatScreen2(mCurrentKeyState, mPadState);
+            CheckStatScreen(mCurrentKeyState, mPadState);
             mPreviousKeyState = mCurrentKeyState;
             mPreviousPadState = mPadState;
             TPop = 0;
@@ -2853,7 +2853,7 @@ namespace Bugs
             
 
                     Splash.OldName = Splash.PlayerName;
-                    SongChoice2 = SongChoice;
+                    PreviousSongChoice = SongChoice;
                     return nGameOverReturnValue;
                 
         } //if in game must return -1
