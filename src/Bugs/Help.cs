@@ -97,7 +97,7 @@ namespace Bugs
                 videoTexture = player.GetTexture();
 
             if (videoTexture != null && player.State != MediaState.Stopped)
-                spriteBatch.Draw(videoTexture, new Rectangle(0, 0, 1280, 720), Color.White);
+                spriteBatch.Draw(videoTexture, new Rectangle(0, 0, w, h), Color.White);
 
             spriteBatch.DrawString(Play.m_objPlayScreen, "Tutorial",
                                     new Vector2(136, 637), Color.White);

@@ -108,7 +108,7 @@ namespace Bugs
 
         public void Draw(SpriteBatch theBatch)
         {
-            theBatch.Draw(mbgcolor, new Rectangle(0, 0, 1280, 720), Color.White);
+            theBatch.Draw(mbgcolor, new Rectangle(0, 0, mViewport.Width, mViewport.Height), Color.White);
            
             PositionControllerImages();
             InitializeControllerLines();

@@ -613,7 +613,7 @@ namespace Bugs
 
         public void Draw(SpriteBatch spriteBatch, int w, int h)
         {
-            spriteBatch.Draw(m_objMenuPic, new Rectangle(0, 0, 1280, 720), Color.White);
+            spriteBatch.Draw(m_objMenuPic, new Rectangle(0, 0, w, h), Color.White);
             if (player.State != MediaState.Stopped)
             {
                 videoTexture = player.GetTexture();
@@ -621,7 +621,7 @@ namespace Bugs
 
             if (videoTexture != null && player.State != MediaState.Stopped)
             {
-                spriteBatch.Draw(videoTexture, new Rectangle(0, 0, 1280, 720), Color.White);
+                spriteBatch.Draw(videoTexture, new Rectangle(0, 0, w, h), Color.White);
             }
 
             spriteBatch.Draw(m_objLogoText, new Rectangle(320, 80, 316, 100), Color.White);

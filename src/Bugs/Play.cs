@@ -2863,7 +2863,7 @@ namespace Bugs
             nBoardStartY = DrawY;
             nBoardStartX = DrawX;
             //draw Screen Background
-            spriteBatch.Draw(backpic, new Rectangle(0, 0, 1280, 720), Color.White);
+            spriteBatch.Draw(backpic, new Rectangle(0, 0, w, h), Color.White);
 
             //Video Playback
             if (player.State != MediaState.Stopped)
@@ -2872,7 +2872,7 @@ namespace Bugs
             }
             if (videoTexture != null && player.State != MediaState.Stopped)
             {
-                spriteBatch.Draw(videoTexture, new Rectangle(0, 0, 1280, 720), Color.White);
+                spriteBatch.Draw(videoTexture, new Rectangle(0, 0, w, h), Color.White);
             }
             //=====================================================  
             //DRAW BACKGROUND TILES

@@ -290,13 +290,13 @@ namespace Bugs
 
         public void Draw(SpriteBatch spriteBatch, int w, int h)
         {
-            spriteBatch.Draw(backpic, new Rectangle(0, 0, 1280, 720), Color.White);
+            spriteBatch.Draw(backpic, new Rectangle(0, 0, w, h), Color.White);
             if (player.State != MediaState.Stopped)
                 videoTexture = player.GetTexture();
             if (videoTexture != null)
             {
                 if (player.State != MediaState.Stopped)
-                    spriteBatch.Draw(videoTexture, new Rectangle(0, 0, 1280, 720), Color.White);
+                    spriteBatch.Draw(videoTexture, new Rectangle(0, 0, w, h), Color.White);
             }
 
             nBoardStartY = DrawY;
