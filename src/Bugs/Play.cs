@@ -980,8 +980,8 @@ namespace Bugs
                     TotalPlacedRound = 0;
                     TwoForTrophy = ClearedTotalRound;
                     ClearedTotalRound = 0;
-                    CursorX = 135;
-                    CursorY = 75;
+                    CursorX = TileStartX;
+                    CursorY = TileStartY;
                     nRow = 0;
                     nCol = 0;
                    
@@ -2272,8 +2272,8 @@ namespace Bugs
                     GenerateTile = 1;
                     NextTileOn = 0;
                     NewGame = 1;
-                    CursorX = 135;
-                    CursorY = 75;
+                    CursorX = TileStartX;
+                    CursorY = TileStartY;
                     nRow = 0;
                     nCol = 0;
 
@@ -2666,8 +2666,8 @@ namespace Bugs
                 DidNotDiscard = 0;
                 VolumeMenuOn = 0;
 
-                CursorX = 135;
-                CursorY = 75;
+                CursorX = TileStartX;
+                CursorY = TileStartY;
                 nRow = 0;
                 nCol = 0;
 
@@ -2880,7 +2880,7 @@ namespace Bugs
             {
                 if (x % BoardWidth == 0 && x != 0)
                 {
-                    nBoardStartX = 135;
+                    nBoardStartX = DrawX;
                     nBoardStartY = nBoardStartY + nHeight;
                 }
                 else if (x != 0)

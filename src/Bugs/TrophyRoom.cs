@@ -313,7 +313,7 @@ namespace Bugs
             {
                 if (i % BoardWidth == 0 && i != 0)
                 {
-                    nBoardStartX = 135;
+                    nBoardStartX = DrawX;
                     nBoardStartY += nHeight;
                 }
                 else if (i != 0)
