@@ -110,23 +110,23 @@ namespace Bugs
 
             if (AnimPosition < 10)
             {
-                DrawSmoke(spriteBatch, gametime, x, y, 72, 72, 1600, 1);
-                DrawSmoke(spriteBatch, gametime, x + width, y, 72, 72, 1600, 1);
-                DrawSmoke(spriteBatch, gametime, x + width * 2, y, 72, 72, 1600, 1);
-                DrawSmoke(spriteBatch, gametime, x + width * 3, y, 72, 72, 1600, 1);
-                DrawSmoke(spriteBatch, gametime, x + width * 4, y, 72, 72, 1600, 1);
-                DrawSmoke(spriteBatch, gametime, x + width * 5, y, 72, 72, 1600, 1);
-                DrawSmoke(spriteBatch, gametime, x + width * 6, y, 72, 72, 1600, 1);
-                DrawSmoke(spriteBatch, gametime, x + width * 7, y, 72, 72, 1600, 1);
+                DrawSmoke(spriteBatch, gametime, x, y, width, width, 1600, 1);
+                DrawSmoke(spriteBatch, gametime, x + width, y, width, width, 1600, 1);
+                DrawSmoke(spriteBatch, gametime, x + width * 2, y, width, width, 1600, 1);
+                DrawSmoke(spriteBatch, gametime, x + width * 3, y, width, width, 1600, 1);
+                DrawSmoke(spriteBatch, gametime, x + width * 4, y, width, width, 1600, 1);
+                DrawSmoke(spriteBatch, gametime, x + width * 5, y, width, width, 1600, 1);
+                DrawSmoke(spriteBatch, gametime, x + width * 6, y, width, width, 1600, 1);
+                DrawSmoke(spriteBatch, gametime, x + width * 7, y, width, width, 1600, 1);
 
-                DrawSmoke(spriteBatch, gametime, x2, y2, 72, 72, 1600, 1);
-                DrawSmoke(spriteBatch, gametime, x2, y2 + width, 72, 72, 1600, 1);
-                DrawSmoke(spriteBatch, gametime, x2, y2 + width * 2, 72, 72, 1600, 1);
-                DrawSmoke(spriteBatch, gametime, x2, y2 + width * 3, 72, 72, 1600, 1);
-                DrawSmoke(spriteBatch, gametime, x2, y2 + width * 4, 72, 72, 1600, 1);
-                DrawSmoke(spriteBatch, gametime, x2, y2 + width * 5, 72, 72, 1600, 1);
-                DrawSmoke(spriteBatch, gametime, x2, y2 + width * 6, 72, 72, 1600, 1);
-                DrawSmoke(spriteBatch, gametime, x2, y2 + width * 7, 72, 72, 1600, 2);
+                DrawSmoke(spriteBatch, gametime, x2, y2, width, width, 1600, 1);
+                DrawSmoke(spriteBatch, gametime, x2, y2 + width, width, width, 1600, 1);
+                DrawSmoke(spriteBatch, gametime, x2, y2 + width * 2, width, width, 1600, 1);
+                DrawSmoke(spriteBatch, gametime, x2, y2 + width * 3, width, width, 1600, 1);
+                DrawSmoke(spriteBatch, gametime, x2, y2 + width * 4, width, width, 1600, 1);
+                DrawSmoke(spriteBatch, gametime, x2, y2 + width * 5, width, width, 1600, 1);
+                DrawSmoke(spriteBatch, gametime, x2, y2 + width * 6, width, width, 1600, 1);
+                DrawSmoke(spriteBatch, gametime, x2, y2 + width * 7, width, width, 1600, 2);
             }
         }
     }
